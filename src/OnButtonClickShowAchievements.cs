@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[RequireComponent(typeof(Button))]
+[HelpURL("http://www.flipwebapps.com/game-framework/advertising/")]
+public class OnButtonClickShowAchievements : OnButtonClick {
+
+	public override void OnClick ()
+	{
+		PlayGameServicesHandler.Instance.ShowAcheivements ();
+	}
+
+}
