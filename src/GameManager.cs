@@ -17,7 +17,7 @@ public class GameManager: MonoBehaviour
 	bool tutorialDone;
 
 	public string FBLikeURL;
-	int Coins;
+	int Coins = 500;
 	public int restartcountvalue;
 	public int restartCount;
 	public bool isTest;

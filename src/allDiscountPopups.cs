@@ -128,7 +128,11 @@ public class allDiscountPopups : MonoBehaviour
         Purchaser.Instance.BuyProductID(8);
     }
     public void showDiscountHear(){
-      
+        ShowRandomDiscountPopup = Random.Range(0, 4);
+        if (ShowRandomDiscountPopup == 0) ShowUnlockAllLevels();
+        if (ShowRandomDiscountPopup == 1) ShowUnlock_3cars();
+        if (ShowRandomDiscountPopup == 2) ShowUnlock_6cars();
+        if (ShowRandomDiscountPopup == 3) ShowUnlock_Allcars();
     }
     #endregion
 
