@@ -12,9 +12,12 @@ public class RaceTests : GameTest
     {
         ModeSelection.modeselected = mode;
         Themeselection.themeselected = zone;
+        Time.timeScale = 1;
         Load("Loading");
         Assert.Equal("Loading", loaded);
-        Wait(0.1f);
+        Wait(0.5f);
+        Assert.True(Active("Mode" + mode + "Text"));
+        Wait(0.2f);
         return loaded;
     }
 
@@ -423,13 +426,13 @@ public class RaceTests : GameTest
         var splash = Find<triggers>();
         splash.SendMessage("OnTriggerStay", car.GetComponent<Collider>());
         splash.SendMessage("OnTriggerStay", car.GetComponent<Collider>());
-        Assert.Single(Resources.FindObjectsOfTypeAll<Transform>().Where(t => t.name == "SplashEffect(Clone)"));
+        Assert.Single(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name == "SplashEffect(Clone)");
         splash.SendMessage("OnTriggerExit", car.GetComponent<Collider>());
         Assert.False(Active("SplashEffect"));
 
         Wait(3.5f);
         Assert.Null(Obj("GirlPoint").transform.parent);
-        Assert.Empty(Resources.FindObjectsOfTypeAll<Transform>().Where(t => t.name == "SplashEffect(Clone)"));
+        Assert.DoesNotContain(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name == "SplashEffect(Clone)");
         Assert.Equal((Obj("GirlPoint").transform.position - new Vector3(0, 1, 5)).ToString(), Obj("IntroCamera").transform.position.ToString());
         Wait(10);
         Assert.False(Active("IntroCamera"));

@@ -262,14 +262,14 @@ namespace UnityEngine.SceneManagement
         internal static AsyncOperation pending;
         internal static void ClearListeners() => sceneLoaded = null;
 
-        /// <summary>Progress reaches 0.9 on the next frame and holds there while activation is off.</summary>
+        /// <summary>Progress grows to 0.9 in 0.6 s and holds there while activation is off.</summary>
         public static AsyncOperation LoadSceneAsync(string name) => pending = new AsyncOperation { scene = name };
 
         internal static void Progress()
         {
             var op = pending;
             if (op == null) return;
-            if (op.progress < 0.9f) { op.progress = 0.9f; return; }
+            if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + Engine.FrameTime * 1.5f + 1e-4f); return; }
             if (!op.allowSceneActivation) return;
             pending = null;
             LoadScene(op.scene);
