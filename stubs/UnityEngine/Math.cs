@@ -192,7 +192,6 @@ namespace UnityEngine
         public static void InitState(int seed) => rng = new System.Random(seed);
         /// <summary>Ints exclude the top.</summary>
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 
     public struct Color

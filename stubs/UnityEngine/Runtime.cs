@@ -138,7 +138,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         const float PixelsPerUnit = 10, Width = 800, Height = 480;
-        public float fieldOfView = 60;
         public static Camera main => Engine.Components().OfType<Camera>().FirstOrDefault(c => c.tag == "MainCamera" && c.enabled && c.gameObject.activeInHierarchy);
 
         public Vector3 WorldToScreenPoint(Vector3 p)
@@ -245,7 +244,6 @@ namespace UnityEngine.SocialPlatforms
     public class LocalUser
     {
         public bool authenticated;
-        public string userName = "Player";
         public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
         public void SignOut() => authenticated = false;
     }
