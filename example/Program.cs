@@ -5,7 +5,7 @@ using UnityStandardAssets.Utility;
 
 /// <summary>
 /// Plays the game on the engine stand-in. Each input line is a button's name to tap, or
-/// wait N, countdown, finish N, waypoint N, hold or release.
+/// wait N, countdown, finish N, waypoint N, finger X Y, hold or release.
 /// </summary>
 public static class Program
 {
@@ -20,14 +20,15 @@ public static class Program
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
             Console.WriteLine("> " + line.Trim());
-            Play(words[0], words.Length > 1 ? words[1] : "0");
+            Play(words[0], words.Length > 1 ? words[1] : "0", words.Length > 2 ? words[2] : "0");
             Engine.Step();
             Console.WriteLine("Coins: " + PlayerPrefs.GetInt("Coins"));
+            if (RaceManager.instance) Console.WriteLine("Car at " + RaceManager.instance.playerCar.transform.position);
         }
         PlayerPrefs.Save();
     }
 
-    static void Play(string word, string arg)
+    static void Play(string word, string arg, string arg2)
     {
         switch (word)
         {
@@ -35,6 +36,7 @@ public static class Program
             case "countdown": RaceManager.instance.StartCountdown(); break;
             case "finish": RaceManager.instance.FinishRace(int.Parse(arg)); break;
             case "waypoint": RaceManager.instance.playerCar.GetComponent<WaypointProgressTracker>().ProgressNum = int.Parse(arg); break;
+            case "finger": Input.mousePosition = new Vector3(float.Parse(arg), float.Parse(arg2), 0); break;
             case "hold":
             case "release":
                 Input.SetMouseButton(0, word == "hold");

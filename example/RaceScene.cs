@@ -22,7 +22,11 @@ public static partial class Scenes
         Go("SoundManager").AddComponent<SoundManager>();
         var mainCam = Go("MainCamera", null, true, typeof(Camera), typeof(RCC_Camera), typeof(UnityStandardAssets.ImageEffects.CameraMotionBlur));
         mainCam.tag = "MainCamera";
-        Go("InputCamera", null, true, typeof(Camera)).tag = "InputCam";
+        // The finger's camera looks down on the track, its top toward the start, as OneFingerCarControlMouse maps it.
+        var inputCam = Go("InputCamera", null, true, typeof(Camera));
+        inputCam.tag = "InputCam";
+        inputCam.transform.position = new Vector3(0, 20, 0);
+        inputCam.transform.eulerAngles = new Vector3(90, 180, 0);
 
         var car = Car("PlayerCar", false);
         car.tag = "Player";
@@ -30,6 +34,9 @@ public static partial class Scenes
             typeof(UnityStandardAssets.Vehicles.Car.CarController), typeof(WaypointProgressTracker) })
             car.AddComponent(t);
         Go("Car2DPos", car).tag = "Car2DPos";
+        var route = Go("Route");
+        car.GetComponent<WaypointProgressTracker>().waypoints = new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 300), new Vector3(100, 0, 300), new Vector3(100, 0, 0) }
+            .Select((p, i) => { var point = Go("Waypoint" + i, route); point.transform.position = p; return point.transform; }).ToArray();
         var ai = Car("AICar", true);
 
         var canvas = Go("RaceCanvas");
@@ -39,6 +46,7 @@ public static partial class Scenes
         laps.LapText = Txt("LapText", canvas);
         laps.LapTimesText = Txt("LapTimes", canvas);
         laps.WrongWayText = Txt("WrongWay", canvas);
+        laps.WrongWayText.text = "Wrong Way!";
 
         var nitro = Go("Nitro", canvas).AddComponent<Nitro>();
         nitro.nitroobj = Btn("NitroTilt", canvas, nitro.Check, false);
@@ -106,7 +114,7 @@ public static partial class Scenes
         var mode3 = Results("Mode3Complete", "M3", canvas, rate, share, shop);
         var fail = Results("LevelFail", "Fail", canvas, rate, share, shop);
         var reward = Panel("RewardPanel", canvas).AddComponent<Reward1>();
-        reward.rewardobjs = Enumerable.Range(1, 3).Select(n => Btn("Card" + n, reward.gameObject, reward.RewardClicked)).ToArray();
+        reward.rewardobjs = Enumerable.Range(1, 3).Select(n => Btn("Card" + n, reward.gameObject, reward.RewardClicked, false)).ToArray();
         reward.levelwin = win;
         reward.mode3win = mode3;
         reward.Cash = Blank(1, 1); reward.speed = Blank(1, 1); reward.acceleration = Blank(1, 1);
@@ -122,7 +130,7 @@ public static partial class Scenes
         ranks.totalRacers = 2;
         ranks.racerRanks = new[] { new RankManager.RacerRank { racer = car }, new RankManager.RacerRank { racer = ai } };
 
-        Effects(car);
+        Effects(car, inputCam);
     }
 
     static TutorialHandler Tutorial(GameObject canvas)
@@ -166,9 +174,9 @@ public static partial class Scenes
         return panel;
     }
 
-    static void Effects(GameObject car)
+    static void Effects(GameObject car, GameObject inputCam)
     {
-        var follow = Go("TopDownCam").AddComponent<TopDownCam>();
+        var follow = inputCam.AddComponent<TopDownCam>();
         follow.followTarget = car.transform;
         follow.targetOffset = new Vector3(0, 20, 0);
         Go("Flag").AddComponent<LockRotation>().LockAxis = new Vector3(0, 1, 0);
@@ -200,7 +208,11 @@ public static partial class Scenes
         intro.blackScreen = Go("BlackScreen", Go("FadeCanvas"), true, typeof(Image)).GetComponent<Image>();
         intro.xpos = 0; intro.ypos = -2; intro.zpos = 6;
 
-        var splash = Go("Splash").AddComponent<triggers>();
+        var splash = Go("Splash", null, true, typeof(Collider)).AddComponent<triggers>();
+        splash.transform.position = new Vector3(0, 0, 40);
+        var area = splash.GetComponent<Collider>();
+        area.isTrigger = true;
+        area.size = new Vector3(10, 4, 40);
         splash.splashobj = Go("SplashEffect", splash.gameObject);
         splash.skid = Go("Skid", splash.gameObject);
     }

@@ -70,9 +70,9 @@ public static partial class Scenes
         kit.menuTracks = Enumerable.Range(1, 6).Select(i => new MenuManager.MenuItem { name = "Track" + i, scene = "Location_" + i }).ToArray();
         kit.menuVehicles = Enumerable.Range(1, 13).Select(i => new MenuManager.MenuItem { name = "Vehicle" + i }).ToArray();
         kit.currencyText = Txt("KitCurrency", canvas);
-        kit.b_unlockCars = Btn("KitUnlockCars", canvas, () => GameManager.instance.UnlockAllCars()).GetComponent<Button>();
-        kit.b_unlockTracks = Btn("KitUnlockTracks", canvas, () => GameManager.instance.UnlockAllTracks()).GetComponent<Button>();
-        kit.b_unlockAll = Btn("KitUnlockAll", canvas, () => GameManager.instance.UnlockAll()).GetComponent<Button>();
+        kit.b_unlockCars = Btn("KitBuyCars", canvas, () => Purchaser.Instance.BuyProductID(7)).GetComponent<Button>();
+        kit.b_unlockTracks = Btn("KitBuyTracks", canvas, () => Purchaser.Instance.BuyProductID(8)).GetComponent<Button>();
+        kit.b_unlockAll = Btn("KitBuyAll", canvas, () => Purchaser.Instance.BuyProductID(9)).GetComponent<Button>();
         KitButtons(canvas);
 
         var menuPanel = Panel("MenuPanel", canvas, true);
@@ -103,6 +103,7 @@ public static partial class Scenes
 
         var vehicles = vehiclePanel.AddComponent<VehicleSelection>();
         vehicles.vehicles = Many("Car", vehiclePanel, 13);
+        vehicles.speeds = Enumerable.Range(0, 13).Select(i => 180 + 5 * i).ToArray();
         Btn("Back", vehiclePanel, () => menu.MenuActions("Back"));
         Btn("Select", vehiclePanel, () => { modePanel.SetActive(true); vehiclePanel.SetActive(false); });
 

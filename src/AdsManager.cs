@@ -151,6 +151,9 @@ public class AdsManager : MonoBehaviour
             case RewardType.WatchToResume:
                 GameManager.instance.SendMessage("WatchVideoResume");
                 break;
+            case RewardType.UnlockVehicle:
+                GameManager.instance.SendMessage("WatchVideoUnlockVehicle");
+                break;
             case RewardType.DoubleReward:
                 Levelcomplete.ins.GiveDoubleReward();
                 break;

@@ -6,7 +6,6 @@ public class FacebookHandler : MonoBehaviour
 {
     public static FacebookHandler Instance;
     public string shareLink = "https://play.google.com/store/apps/details?id=com.example.carracing";
-    public string shareTitle = "Beach Car Racing";
 
     void Awake()
     {
@@ -21,6 +20,6 @@ public class FacebookHandler : MonoBehaviour
 
     public void Share()
     {
-        FB.ShareLink(new Uri(shareLink), shareTitle);
+        FB.ShareLink(new Uri(shareLink));
     }
 }

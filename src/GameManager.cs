@@ -166,6 +166,7 @@ public class GameManager: MonoBehaviour
 	public void ShowVideoForUpgrade()
 	{
 		print("Show video for unlock");
+		AdsManager.Instance.ShowRewardedVideo(RewardType.UnlockVehicle);
 	}
 
 	public void ShowVideoForResume()

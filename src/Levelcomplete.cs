@@ -71,8 +71,25 @@ public class Levelcomplete : MonoBehaviour {
             Invoke("ShowFail", 0.5f);
         }
         else {
+            if (ModeSelection.modeselected == 2) {
+                SaveResult();
+            }
             Invoke("ShowAds", 1.5f);
         }
+    }
+
+    /// <summary>
+    /// Keeps the best place of the level and opens the next one.
+    /// </summary>
+    void SaveResult() {
+        string position = "Position" + Themeselection.themeselected + LevelSelection.clevel;
+        string progress = "ThemeSelected" + Themeselection.themeselected;
+        if (PlayerPrefs.GetInt(position) == 0 || Dummy.ins.rank < PlayerPrefs.GetInt(position)) {
+            PlayerPrefs.SetInt(position, Dummy.ins.rank);
+        }
+        PlayerPrefs.SetInt(progress, Mathf.Max(PlayerPrefs.GetInt(progress), LevelSelection.clevel + 1));
+        PlayerPrefs.SetInt("LastUnlocked", PlayerPrefs.GetInt(progress));
+        PlayerPrefs.Save();
     }
 
     void ShowFail() {

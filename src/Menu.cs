@@ -75,6 +75,10 @@ public class Menu : MonoBehaviour {
         {
             AdsManager.Instance.SetStatus(ReachedPage.Menu);
         }
+        if (menuopen == 2) {
+            MenuActions("Play");
+        }
+        menuopen = 0;
     }
 
     void MenuWait() {

@@ -23,7 +23,13 @@ public static class iTween
 }
 
 public class RCC_Camera : MonoBehaviour { public float maximumFOV = 60; }
-public class RCC_CarControllerV3 : MonoBehaviour { public float maxspeed = 200, NoS = 100; }
+/// <summary>NoS drains while the boost button is held and refills when it is released, as the boost meter does.</summary>
+public class RCC_CarControllerV3 : MonoBehaviour
+{
+    public float maxspeed = 200, NoS = 100, NoSConsumption = 50, NoSRegeneration = 20;
+    void Update() =>
+        NoS = Mathf.Clamp(NoS + (Input.GetButton("Fire1") ? -NoSConsumption : NoSRegeneration) * Time.deltaTime, 0, 100);
+}
 
 public class Car_Controller : MonoBehaviour
 {
@@ -69,11 +75,21 @@ namespace UnityEngine.UI.Extensions
 namespace UnityStandardAssets.Utility
 {
     public struct RoutePoint { public Vector3 position, direction; }
-    /// <summary>The host moves the car along the route: the waypoint reached and the route's direction there.</summary>
+    /// <summary>The host tells the waypoint reached; the route is a loop of the scene's waypoints.</summary>
     public class WaypointProgressTracker : MonoBehaviour
     {
         public int ProgressNum;
-        public RoutePoint progressPoint;
+        public Transform[] waypoints = new Transform[0];
+
+        /// <summary>The waypoint reached, with the direction toward the next one.</summary>
+        public RoutePoint progressPoint
+        {
+            get
+            {
+                Vector3 here = waypoints[ProgressNum % waypoints.Length].position;
+                return new RoutePoint { position = here, direction = (waypoints[(ProgressNum + 1) % waypoints.Length].position - here).normalized };
+            }
+        }
     }
 }
 

@@ -8,14 +8,14 @@ namespace RGSK
 {
     public static class DataLoader
     {
-        /// <summary>1 tilt, 2 buttons.</summary>
-        public static int steervalue = 1;
+        /// <summary>The saved steering: 1 tilt, 2 buttons.</summary>
+        public static int steervalue { get => PlayerPrefs.GetInt("Steer", 1); set => PlayerPrefs.SetInt("Steer", value); }
     }
 
-    /// <summary>Unlocked items are kept in PlayerPrefs under their names, set to 1.</summary>
+    /// <summary>The game's coins; unlocked items are kept in PlayerPrefs under their names, set to 1.</summary>
     public static class PlayerData
     {
-        public static int currency { get => PlayerPrefs.GetInt("Currency"); set => PlayerPrefs.SetInt("Currency", value); }
+        public static int currency { get => PlayerPrefs.GetInt("Coins"); set => PlayerPrefs.SetInt("Coins", value); }
         public static void Unlock(string item) { PlayerPrefs.SetInt(item, 1); PlayerPrefs.Save(); }
         public static bool IsUnlocked(string item) => PlayerPrefs.GetInt(item) == 1;
     }

@@ -26,7 +26,6 @@ public abstract class GameTest
         LevelSelection.clevel = 1;
         SettingsPage.sound = true;
         VehicleSelection.vehicleselected = 1;
-        DataLoader.steervalue = 1;
         Scenes.Boot();
         SceneManager.sceneLoaded += (scene, mode) => loaded = scene.name;
         Engine.Step();

@@ -179,7 +179,11 @@ public class MenuTests : GameTest
     [Fact]
     public void SettingsSoundVolumeQualityAndTabs()
     {
-        Open("SettingsPanel");
+        PlayerPrefs.SetFloat("SoundValue", 0.7f);
+        Tap("Settings");
+        Wait(0.6f);
+        Assert.Equal(0.7f, PlayerPrefs.GetFloat("SoundValue"));
+        Assert.Equal(0.7f, AudioListener.volume);
         Obj("Volume").GetComponent<Slider>().value = 0.5f;
         Engine.Step();
         Assert.Equal(0.5f, PlayerPrefs.GetFloat("SoundValue"));
@@ -344,6 +348,7 @@ public class MenuTests : GameTest
         Assert.False(MenuManager.instance.b_unlockAll.interactable);
         manager.ShowVideoForCoins(300);
         Assert.Equal(300, Coins);
+        Assert.Equal("300", Label("KitCurrency"));
         manager.GoogleSignIn();
         Assert.True(PlayGameServicesHandler.Instance.IsSignedIn);
         manager.ShowLeaderBoard();

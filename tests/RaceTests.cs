@@ -65,7 +65,11 @@ public class RaceTests : GameTest
     public void ControlTypeShowsTheChosenControls()
     {
         PlayerPrefs.SetFloat("SoundValue", 0.3f);
-        StartRace("Buttons");
+        PlayerPrefs.SetInt("Steer", 2);
+        PlayerPrefs.SetInt("MyTutorial", 1);
+        Load("Location_1");
+        Assert.False(Active("controllertype"));
+        Assert.True(Active("NitroButtons"));
         Assert.Equal(0.3f, AudioListener.volume);
         Tap("Basic");
         Assert.True(Active("ButtonControl"));
@@ -100,7 +104,8 @@ public class RaceTests : GameTest
     public void NitroBoostsWidensTheViewAndRearms()
     {
         PlayerPrefs.SetInt("Nitro1", 5);
-        PlayerPrefs.SetInt("CarSpeed1", 200);
+        Tap("Play");
+        Wait(0.3f);
         var car = StartRace();
         Assert.True(Active("NitroTilt"));
         Assert.False(Active("NitroButtons"));
@@ -114,17 +119,21 @@ public class RaceTests : GameTest
         Wait(14);
         Assert.Equal(200, car.GetComponent<RCC_CarControllerV3>().maxspeed);
         Wait(1.1f);
-        Assert.Equal(250, car.GetComponent<RCC_CarControllerV3>().maxspeed);
+        Assert.Equal(225, car.GetComponent<RCC_CarControllerV3>().maxspeed);
         Assert.True(Active("NitroTilt"));
     }
 
     [Fact]
     public void NitroGaugeFollowsThePlayersNos()
     {
-        var car = StartRace();
-        car.GetComponent<RCC_CarControllerV3>().NoS = 50;
-        Engine.Step();
-        Assert.Equal(0.5f, Obj("NitroFill").GetComponent<Image>().fillAmount);
+        StartRace();
+        var fill = Obj("NitroFill").GetComponent<Image>();
+        Input.SetButton("Fire1", true);
+        Wait(1);
+        Assert.InRange(fill.fillAmount, 0.45f, 0.55f);
+        Input.SetButton("Fire1", false);
+        Wait(1);
+        Assert.InRange(fill.fillAmount, 0.65f, 0.75f);
     }
 
     [Fact]
@@ -138,8 +147,8 @@ public class RaceTests : GameTest
         Input.SetMouseButton(0, true);
         Wait(0.2f);
         Assert.Equal(0.8f, control.motorInput);
-        Assert.InRange(control.steerAngle, 200, 300);
-        Assert.InRange(car.transform.eulerAngles.y, 330, 359);
+        Assert.InRange(control.steerAngle, 60, 90);
+        Assert.InRange(car.transform.eulerAngles.y, 1, 30);
         Assert.Equal(2, Find<UILineTextureRenderer>().Points.Length);
         Input.SetMouseButton(0, false);
         Wait(0.1f);
@@ -154,6 +163,14 @@ public class RaceTests : GameTest
     {
         var car = StartRace();
         var route = car.GetComponent<WaypointProgressTracker>();
+        route.ProgressNum = 1;
+        car.transform.rotation = Quaternion.LookRotation(-route.progressPoint.direction, Vector3.up);
+        Wait(3.1f);
+        Assert.Equal(1, Obj("WrongWay").GetComponent<Text>().canvasRenderer.GetAlpha());
+        Assert.Equal("Wrong Way!", Label("WrongWay"));
+        car.transform.rotation = Quaternion.LookRotation(route.progressPoint.direction, Vector3.up);
+        Wait(1.5f);
+        Assert.Equal(0, Obj("WrongWay").GetComponent<Text>().canvasRenderer.GetAlpha());
         for (int lap = 1; lap <= 3; lap++)
         {
             route.ProgressNum = 1;
@@ -168,8 +185,7 @@ public class RaceTests : GameTest
         Assert.Contains("Last Lap Time: 00:04", Label("LapTimes"));
         Assert.Contains("Best Lap Time: 00:03", Label("LapTimes"));
         route.ProgressNum = 1;
-        route.progressPoint.direction = -car.transform.forward;
-        Wait(3.1f);
+        Wait(0.1f);
         Assert.True(car.GetComponent<UnityStandardAssets.Vehicles.Car.CarController>().stopped);
         Assert.Equal(0, Obj("LapText").GetComponent<Text>().canvasRenderer.GetAlpha());
     }
@@ -236,7 +252,7 @@ public class RaceTests : GameTest
     {
         PlayGameServicesHandler.Instance.AuthenticateOrLogin();
         PlayerPrefs.SetInt("LastUnlocked", 6);
-        PlayerData.currency = 700;
+        PlayerPrefs.SetInt("Coins", 700);
         StartRace();
         Assert.Contains("Answers: Level_1InGame", Log);
         Assert.Contains("GameAnalytics: Start Level", Log);
@@ -292,9 +308,32 @@ public class RaceTests : GameTest
         Assert.False(Active("AllLevelsOffer"));
         Assert.True(Active("RaceShop"));
         Tap("Next");
-        Wait(0.6f);
+        Wait(1);
         Assert.Equal("VehicleSelection", loaded);
-        Assert.Equal(2, Menu.menuopen);
+        Assert.True(Active("VehiclePanel"));
+        Assert.False(Active("MenuPanel"));
+    }
+
+    [Fact]
+    public void ZoneWinKeepsTheBestPlaceAndOpensTheNextLevel()
+    {
+        ModeSelection.modeselected = 2;
+        foreach (int place in new[] { 2, 1, 3 })
+        {
+            StartRace();
+            RaceManager.instance.FinishRace(place);
+            Wait(0.4f);
+            Tap("Card1");
+            Wait(1.1f);
+            Assert.True(Active("LevelComplete"));
+        }
+        Assert.Equal(1, PlayerPrefs.GetInt("Position11"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LastUnlocked"));
+        Load("VehicleSelection");
+        Open("LevelPanel");
+        Assert.Equal("1st", Obj("Level1").transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal("Select", Obj("Level2").transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal("Lock", Obj("Level3").transform.GetChild(0).GetComponent<Text>().text);
     }
 
     [Fact]
@@ -340,6 +379,7 @@ public class RaceTests : GameTest
         StartRace();
         Open("RewardPanel");
         Assert.False(Active("PlayerCar"));
+        Assert.False(Active("Card1"));
         Wait(0.4f);
         Tap("Card1");
         int paid = Coins + PlayerPrefs.GetInt("CarSpeed1") + PlayerPrefs.GetInt("Acceleration1") + PlayerPrefs.GetInt("Nitro1") + PlayerPrefs.GetInt("Vehicle3");
@@ -406,14 +446,15 @@ public class RaceTests : GameTest
     [Fact]
     public void SceneEffectsRun()
     {
-        var car = StartRace();
-        car.transform.position = new Vector3(10, 0, 0);
+        StartRace();
         Obj("Flag").transform.eulerAngles = new Vector3(30, 40, 50);
         var beacon = Obj("Beacon").GetComponent<MeshRenderer>().material;
         float offset = beacon.GetTextureOffset("_MainTex").x;
+        Tap("NitroTilt");
         Wait(0.2f);
         Assert.NotEqual(offset, beacon.GetTextureOffset("_MainTex").x);
-        Assert.True(Obj("TopDownCam").transform.position.x > 1);
+        Wait(1.4f);
+        Assert.True(Obj("InputCamera").transform.position.z > 1);
         var flag = Obj("Flag").transform.eulerAngles;
         Assert.Equal(0, flag.x + flag.z, 3);
         Assert.Equal(40, flag.y, 3);
@@ -423,18 +464,18 @@ public class RaceTests : GameTest
         Assert.Single(Obj("Props").GetComponentsInChildren<MeshRenderer>());
         Assert.InRange(Obj("FadeGroup").GetComponent<CanvasGroup>().alpha, 0.3f, 0.6f);
 
-        var splash = Find<triggers>();
-        splash.SendMessage("OnTriggerStay", car.GetComponent<Collider>());
-        splash.SendMessage("OnTriggerStay", car.GetComponent<Collider>());
-        Assert.Single(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name == "SplashEffect(Clone)");
-        splash.SendMessage("OnTriggerExit", car.GetComponent<Collider>());
+        var marks = Resources.FindObjectsOfTypeAll<Transform>().Where(t => t.name == "SplashEffect(Clone)").Select(t => t.position).ToList();
+        Assert.True(marks.Count >= 3);
+        Assert.All(marks.Zip(marks.Skip(1), Vector3.Distance), gap => Assert.InRange(gap, 1.3f, 2.1f));
+        Assert.True(Active("SplashEffect"));
+        Wait(1.6f);
         Assert.False(Active("SplashEffect"));
 
-        Wait(3.5f);
+        Wait(0.5f);
         Assert.Null(Obj("GirlPoint").transform.parent);
-        Assert.DoesNotContain(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name == "SplashEffect(Clone)");
         Assert.Equal((Obj("GirlPoint").transform.position - new Vector3(0, 1, 5)).ToString(), Obj("IntroCamera").transform.position.ToString());
         Wait(10);
+        Assert.DoesNotContain(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name == "SplashEffect(Clone)");
         Assert.False(Active("IntroCamera"));
         Assert.False(Active("GirlModel"));
     }

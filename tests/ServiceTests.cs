@@ -102,6 +102,13 @@ public class ServiceTests : GameTest
         Assert.Contains("Billing: coins_pack_2 declined", Log);
         Tap("KitVideoCoins");
         Assert.Equal(200, Coins);
+        Tap("KitVideoUpgrade");
+        Assert.Equal(1, PlayerPrefs.GetInt("Vehicle1"));
+        Tap("KitBuyCars");
+        Tap("KitBuyTracks");
+        Tap("KitBuyAll");
+        Assert.Contains("Billing: unlock_all declined", Log);
+        Assert.Equal(0, PlayerPrefs.GetInt("Vehicle2") + PlayerPrefs.GetInt("Track2"));
         Tap("KitMoreGames");
         Assert.Contains("Answers: MoreGames", Log);
         Tap("KitAchievements");

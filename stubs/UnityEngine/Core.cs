@@ -183,6 +183,7 @@ namespace UnityEngine
         internal static List<Invocation> invokes = new List<Invocation>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         static List<(Object obj, float at)> doomed = new List<(Object, float)>();
+        static HashSet<(Collider trigger, Collider other)> touching = new HashSet<(Collider, Collider)>();
         internal static Dictionary<string, (int index, Action build)> scenes = new Dictionary<string, (int, Action)>();
         internal static bool building;
         static int frame;
@@ -195,7 +196,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var g in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
-            objects.Clear(); invokes.Clear(); coroutines.Clear(); doomed.Clear();
+            objects.Clear(); invokes.Clear(); coroutines.Clear(); doomed.Clear(); touching.Clear();
             pendingLoad = null; SceneManager.pending = null; SceneManager.ClearListeners();
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Time.time = 0; Time.timeScale = 1; Time.deltaTime = FrameTime;
@@ -238,16 +239,30 @@ namespace UnityEngine
                 if (i.repeat >= 0) invokes.Add(i with { at = i.at + Math.Max(i.repeat, FrameTime) });
                 Call(i.target, i.method, new object[0]);
             }
-            foreach (string message in new[] { "FixedUpdate", "Update" })
-                foreach (var b in Live().ToList()) if (b.on) Call(b, message, new object[0]);
+            foreach (var b in Live().ToList()) if (b.on && b.started) Call(b, "FixedUpdate", new object[0]);
+            Simulate();
+            foreach (var b in Live().ToList()) if (b.on && b.started) Call(b, "Update", new object[0]);
             foreach (var co in coroutines.ToList())
                 if (!co.done && co.wakeFrame <= frame && co.wakeAt <= Time.time + 1e-4f) Resume(co);
             coroutines.RemoveAll(c => c.done);
-            foreach (var b in Live().ToList()) if (b.on) Call(b, "LateUpdate", new object[0]);
+            foreach (var b in Live().ToList()) if (b.on && b.started) Call(b, "LateUpdate", new object[0]);
             Input.EndFrame();
             SceneManager.Progress();
             if (pendingLoad != null) { string s = pendingLoad; pendingLoad = null; SceneManager.LoadScene(s); }
             Flush();
+        }
+
+        /// <summary>Moves each body by its velocity, then tells each trigger of the bodies' colliders that enter, stay in or leave it.</summary>
+        static void Simulate()
+        {
+            var bodies = Components().OfType<Rigidbody>().Where(r => r.gameObject.activeInHierarchy).ToList();
+            foreach (var r in bodies) r.transform.position += r.velocity * Time.deltaTime;
+            var now = new HashSet<(Collider trigger, Collider other)>(
+                from t in Components().OfType<Collider>() where t.isTrigger && t.gameObject.activeInHierarchy
+                from m in bodies.SelectMany(r => r.GetComponents<Collider>()) where m != t && t.Overlaps(m) select (t, m));
+            foreach (var (t, m) in touching.Where(p => !now.Contains(p) && p.trigger).ToList()) t.SendMessage("OnTriggerExit", m);
+            foreach (var (t, m) in now) t.SendMessage(touching.Contains((t, m)) ? "OnTriggerStay" : "OnTriggerEnter", m);
+            touching = now;
         }
 
         internal static void Resume(Coroutine co)

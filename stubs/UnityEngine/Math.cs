@@ -184,6 +184,8 @@ namespace UnityEngine
     {
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static float Clamp01(float v) => Math.Clamp(v, 0f, 1f);
+        public static float Clamp(float v, float min, float max) => Math.Clamp(v, min, max);
+        public static int Max(int a, int b) => Math.Max(a, b);
     }
 
     public static class Random

@@ -129,7 +129,17 @@ namespace UnityEngine
         }
     }
 
-    public class Collider : Component { }
+    /// <summary>A box of its size around its object.</summary>
+    public class Collider : Component
+    {
+        public Vector3 size = Vector3.one;
+        public bool isTrigger;
+        internal bool Overlaps(Collider o)
+        {
+            Vector3 d = transform.position - o.transform.position, reach = (size + o.size) / 2;
+            return Math.Abs(d.x) <= reach.x && Math.Abs(d.y) <= reach.y && Math.Abs(d.z) <= reach.z;
+        }
+    }
     public class WheelCollider : Collider { public bool isGrounded; }
     public class CharacterController : Collider { }
     public class ParticleSystem : Component { }
