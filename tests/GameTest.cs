@@ -37,6 +37,8 @@ public abstract class GameTest
     protected static GameObject Obj(string name) => Resources.FindObjectsOfTypeAll<Transform>().First(t => t.name == name).gameObject;
     protected static string Label(string name) => Obj(name).GetComponent<Text>().text;
     protected static bool Active(string name) => Obj(name).activeInHierarchy;
+    /// <summary>A level button's status text.</summary>
+    protected static string Status(int level) => Obj("Level" + level).transform.GetChild(0).GetComponent<Text>().text;
     protected static void Open(string name) { Obj(name).SetActive(true); Engine.Step(); }
     protected static int Coins => PlayerPrefs.GetInt("Coins");
     protected static string Price(int product) => PlayerPrefs.GetString(AdsManager.Instance.productIds[product].id);

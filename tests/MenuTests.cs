@@ -124,8 +124,6 @@ public class MenuTests : GameTest
         Assert.False(Active("Unlockalllevels"));
     }
 
-    static string Status(int level) => Obj("Level" + level).transform.GetChild(0).GetComponent<Text>().text;
-
     [Fact]
     public void LevelSelectOpensSavedLevelsWithMedals()
     {

@@ -331,9 +331,7 @@ public class RaceTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("LastUnlocked"));
         Load("VehicleSelection");
         Open("LevelPanel");
-        Assert.Equal("1st", Obj("Level1").transform.GetChild(0).GetComponent<Text>().text);
-        Assert.Equal("Select", Obj("Level2").transform.GetChild(0).GetComponent<Text>().text);
-        Assert.Equal("Lock", Obj("Level3").transform.GetChild(0).GetComponent<Text>().text);
+        Assert.Equal(new[] { "1st", "Select", "Lock" }, new[] { Status(1), Status(2), Status(3) });
     }
 
     [Fact]
