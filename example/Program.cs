@@ -22,8 +22,9 @@ public static class Program
             Console.WriteLine("> " + line.Trim());
             Play(words[0], words.Length > 1 ? words[1] : "0", words.Length > 2 ? words[2] : "0");
             Engine.Step();
-            Console.WriteLine("Coins: " + PlayerPrefs.GetInt("Coins"));
-            if (RaceManager.instance) Console.WriteLine("Car at " + RaceManager.instance.playerCar.transform.position);
+            Console.WriteLine("Coins: " + PlayerPrefs.GetInt("Coins") + ", volume " + AudioListener.volume);
+            var car = RaceManager.instance ? RaceManager.instance.playerCar : null;
+            if (car) Console.WriteLine("Car at " + car.transform.position + ", steer " + car.GetComponent<Car_Controller>().steerAngle);
         }
         PlayerPrefs.Save();
     }

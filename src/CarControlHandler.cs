@@ -16,8 +16,8 @@ public class CarControlHandler : MonoBehaviour
     void Start()
     {
        
-        // With no saved SoundValue, GetFloat returns 0 and all audio is silent.
-        AudioListener.volume = PlayerPrefs.GetFloat("SoundValue");
+        // Full volume until the slider is saved; silent while the sound toggle is off.
+        AudioListener.volume = SettingsPage.sound ? PlayerPrefs.GetFloat("SoundValue", 1) : 0;
         if(SettingsPage.instance!=null)
         SettingsPage.instance.Setquality();
     }

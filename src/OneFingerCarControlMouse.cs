@@ -91,13 +91,13 @@ public class OneFingerCarControlMouse : MonoBehaviour {
 		}
 
 		//Player is touching the screen
-		if (CF2Input.GetMouseButtonDown(0) && !holding)
+		if (CF2Input.GetMouseButton(0) && !holding)
 		{
 			holding = true;
 			ControlLinePoints.Clear();
 			ControlLine.CrossFadeAlpha(0.5f,2, true);
 		}
-		if (CF2Input.GetMouseButtonUp(0))
+		if (!CF2Input.GetMouseButton(0))
 		{
 			ControlLine.CrossFadeAlpha(0,0.15f, true);
 			ResetPoints();
@@ -143,8 +143,8 @@ public class OneFingerCarControlMouse : MonoBehaviour {
 
 			//Send what we did to the Car
 			CarControl.motorInput = Acceleration;
-			// Yaw of the remaining turn in 0 to 360 degrees, not a signed angle.
-			CarControl.steerAngle = diffQuat.eulerAngles.y;
+			// Yaw of the remaining turn, signed: negative to the left.
+			CarControl.steerAngle = Mathf.DeltaAngle(0, diffQuat.eulerAngles.y);
 		}
 		else //Player is not touching the screen
 		{

@@ -73,22 +73,21 @@ public class SettingsPage : MonoBehaviour
     void Start()
     {
         instance = this;
-        // A missing key reads as 0, so on first launch the slider and volume both start silent.
-        Sliderz.gameObject.GetComponent<Slider>().value = PlayerPrefs.GetFloat("SoundValue");
+        // Full volume until the slider is saved.
+        Sliderz.gameObject.GetComponent<Slider>().value = PlayerPrefs.GetFloat("SoundValue", 1);
         
-        AudioListener.volume = PlayerPrefs.GetFloat("SoundValue");
+        AudioListener.volume = PlayerPrefs.GetFloat("SoundValue", 1);
         CheckSound();
     }
 
 
     /// <summary>
-    /// Saves the slider every frame and uses it as the master volume, which overrides the 0/1 set
-    /// by CheckSound on the next frame.
+    /// Saves the slider every frame and uses it as the master volume while sound is on.
     /// </summary>
     void Update()
     {
         PlayerPrefs.SetFloat("SoundValue", Sliderz.gameObject.GetComponent<Slider>().value);
-        AudioListener.volume = PlayerPrefs.GetFloat("SoundValue");
+        if (sound) AudioListener.volume = PlayerPrefs.GetFloat("SoundValue");
     }
 
  

@@ -21,7 +21,7 @@ public class fadein : MonoBehaviour {
     }
 
     void OnDisable() {
-		
+		StopCoroutine("Alpha1");
         
     }
 

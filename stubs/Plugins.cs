@@ -62,8 +62,7 @@ namespace ControlFreak2
         public static Vector3 mousePosition => Input.mousePosition;
         public static bool GetButton(string name) => Input.GetButton(name);
         public static float GetAxis(string name) => Input.GetAxis(name);
-        public static bool GetMouseButtonDown(int button) => Input.GetMouseButtonDown(button);
-        public static bool GetMouseButtonUp(int button) => Input.GetMouseButtonUp(button);
+        public static bool GetMouseButton(int button) => Input.GetMouseButton(button);
     }
 }
 

@@ -188,6 +188,7 @@ public class MenuTests : GameTest
         Assert.Equal(0.5f, AudioListener.volume);
         Tap("SoundOff");
         Wait(0.6f);
+        Assert.Equal(0, AudioListener.volume);
         Assert.False(SettingsPage.sound);
         Assert.True(Active("SoundOn"));
         Assert.False(Active("SoundOff"));

@@ -64,6 +64,12 @@ public class RaceTests : GameTest
     [Fact]
     public void ControlTypeShowsTheChosenControls()
     {
+        Load("Location_1");
+        Assert.Equal(1, AudioListener.volume);
+        SettingsPage.sound = false;
+        Load("Location_1");
+        Assert.Equal(0, AudioListener.volume);
+        SettingsPage.sound = true;
         PlayerPrefs.SetFloat("SoundValue", 0.3f);
         PlayerPrefs.SetInt("Steer", 2);
         PlayerPrefs.SetInt("MyTutorial", 1);
@@ -152,6 +158,16 @@ public class RaceTests : GameTest
         Assert.Equal(2, Find<UILineTextureRenderer>().Points.Length);
         Input.SetMouseButton(0, false);
         Wait(0.1f);
+        Assert.Equal(0, control.steerAngle);
+        Input.mousePosition = new Vector3(200, 240, 0);
+        Input.SetMouseButton(0, true);
+        Wait(0.1f);
+        Assert.InRange(control.steerAngle, -120, -60);
+        Tap("Pause");
+        Input.SetMouseButton(0, false);
+        Engine.Step();
+        Tap("Resume");
+        Engine.Step();
         Assert.Equal(0, control.steerAngle);
         RaceManager.instance.raceCompleted = true;
         Engine.Step();
@@ -468,6 +484,9 @@ public class RaceTests : GameTest
         Assert.True(Active("SplashEffect"));
         Wait(1.6f);
         Assert.False(Active("SplashEffect"));
+        Obj("PlayerCar").transform.position = Vector3.zero;
+        Wait(2);
+        Assert.Contains(Resources.FindObjectsOfTypeAll<Transform>(), t => t.name == "SplashEffect(Clone)" && t.gameObject.activeSelf);
 
         Wait(0.5f);
         Assert.Null(Obj("GirlPoint").transform.parent);

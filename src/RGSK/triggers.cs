@@ -33,6 +33,7 @@ namespace  RGSK
             // Compares the root's tag, so a collider on any child of the player car counts.
             if (col.gameObject.transform.root.tag== "Player")
             {
+                splashobj.SetActive(true);
             }
         }
 

@@ -140,7 +140,13 @@ namespace UnityEngine
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == this);
         public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.target == this && i.method == method);
 
-        public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Engine.Call(this, method, new object[0]));
+        public void StopCoroutine(string method) => Engine.coroutines.Where(c => c.owner == this && c.method == method).ToList().ForEach(c => c.done = true);
+        public Coroutine StartCoroutine(string method)
+        {
+            var co = StartCoroutine((IEnumerator)Engine.Call(this, method, new object[0]));
+            if (co != null) co.method = method;
+            return co;
+        }
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!gameObject.activeInHierarchy) { Debug.Log("Coroutine couldn't be started: " + name + " is inactive"); return null; }
@@ -155,6 +161,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string method;
         internal float wakeAt;
         internal int wakeFrame;
         internal bool done;
@@ -239,7 +246,7 @@ namespace UnityEngine
                 if (i.repeat >= 0) invokes.Add(i with { at = i.at + Math.Max(i.repeat, FrameTime) });
                 Call(i.target, i.method, new object[0]);
             }
-            foreach (var b in Live().ToList()) if (b.on && b.started) Call(b, "FixedUpdate", new object[0]);
+            if (Time.timeScale > 0) foreach (var b in Live().ToList()) if (b.on && b.started) Call(b, "FixedUpdate", new object[0]);
             Simulate();
             foreach (var b in Live().ToList()) if (b.on && b.started) Call(b, "Update", new object[0]);
             foreach (var co in coroutines.ToList())

@@ -184,6 +184,11 @@ namespace UnityEngine
     {
         public static int FloorToInt(float f) => (int)Math.Floor(f);
         public static float Clamp01(float v) => Math.Clamp(v, 0f, 1f);
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = ((target - current) % 360 + 360) % 360;
+            return d > 180 ? d - 360 : d;
+        }
         public static float Clamp(float v, float min, float max) => Math.Clamp(v, min, max);
         public static int Max(int a, int b) => Math.Max(a, b);
     }
