@@ -65,7 +65,7 @@ public class CrashlyticsHandler : MonoBehaviour {
 
 	public static void TrackFreeGamesEvent (string freegamesname) {
 
-		Answers.LogCustom ( freegamesname.ToString(), customAttributes);
+		Answers.LogCustom ( freegamesname, customAttributes);
 	}
 
 }

@@ -78,10 +78,7 @@ public class DailyReward : MonoBehaviour
         // First run only: start the streak at day 1, unclaimed, dated now.
         if (PlayerPrefs.GetInt("Daily") <= 0)
         {
-            DateTime current = DateTime.Now;
-            string playdate = current.ToString();
-            
-            PlayerPrefs.SetString("PlayDate", playdate);
+            PlayerPrefs.SetString("PlayDate", DateTime.Now.ToString());
         
             PlayerPrefs.SetInt("Daily", 1);
             PlayerPrefs.SetInt("TotalDays", 1);
@@ -137,8 +134,7 @@ public class DailyReward : MonoBehaviour
             Debug.Log("New Reward!");
             
             
-                string currday = Convert.ToString(current);
-             PlayerPrefs.SetString("PlayDate", currday);
+             PlayerPrefs.SetString("PlayDate", current.ToString());
 
 
                 totaldays = PlayerPrefs.GetInt("TotalDays");
@@ -152,10 +148,7 @@ public class DailyReward : MonoBehaviour
         if (diff.Days >= 2)
         {
             PlayerPrefs.SetInt("TotalDays", 1);
-            DateTime current1 = DateTime.Now;
-            string playdate1 = current1.ToString();
-
-            PlayerPrefs.SetString("PlayDate", playdate1);
+            PlayerPrefs.SetString("PlayDate", DateTime.Now.ToString());
             PlayerPrefs.SetInt("RewardClaimed", 0);
 
 
@@ -240,11 +233,11 @@ public class DailyReward : MonoBehaviour
     {
         if (!testing)
         {
-            GameObject objj = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+            GameObject currentSelectedButton = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
 
             // Uses the tapped UI object as the punch target, so this must be called from a button
             // click.
-            iTween.PunchScale(objj, iTween.Hash("x", 0.1, "y", 0.1f, "time", 0.5f));
+            iTween.PunchScale(currentSelectedButton, iTween.Hash("x", 0.1, "y", 0.1f, "time", 0.5f));
             testing = true;
             PlayerPrefs.SetInt("RewardClaimed", 1);
             IncreaseScore();
@@ -265,9 +258,9 @@ public class DailyReward : MonoBehaviour
     public void FirstClaim()
     {
 
-        GameObject objj2 = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
+        GameObject currentSelectedButton = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
         
-        iTween.PunchScale(objj2, iTween.Hash("x", 0.1, "y", 0.1f, "time", 0.5f));
+        iTween.PunchScale(currentSelectedButton, iTween.Hash("x", 0.1, "y", 0.1f, "time", 0.5f));
         Invoke("FClaim", 0.5f);
     }
     /// <summary>

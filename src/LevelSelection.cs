@@ -44,12 +44,9 @@ public class LevelSelection : MonoBehaviour {
 
         // Key is a string join, so theme 1 with level 12 gives "Position112", the same key as
         // theme 11 with level 2.
-        int posnum1 = PlayerPrefs.GetInt("Position" + Themeselection.themeselected + clevel);
-
         for (int i = 0; i < setlevel; i++) {
             _levels[i].gameObject.GetComponent<Image>().sprite = openimg;
             _levels[i].gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(openimg.rect.width, openimg.rect.height);
-            int posnum = PlayerPrefs.GetInt("Position" + Themeselection.themeselected + i);
             // Button i shows the stored finishing place of level i+1, since levels are numbered
             // from 1.
             if (PlayerPrefs.GetInt("Position" + Themeselection.themeselected + (i + 1)) == 1)

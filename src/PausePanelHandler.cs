@@ -23,10 +23,10 @@ public class PausePanelHandler : MonoBehaviour
     void OnEnable()
     {
 		if(OneTouch)
-        	OneTouch.isOn = PlayerPrefs.GetString("MobileControlType", "OneTouch") == "OneTouch" ? true : false;
+        	OneTouch.isOn = PlayerPrefs.GetString("MobileControlType", "OneTouch") == "OneTouch";
 		
 		if(Basic)
-        	Basic.isOn = PlayerPrefs.GetString("MobileControlType", "OneTouch") == "Basic" ? true : false;
+        	Basic.isOn = PlayerPrefs.GetString("MobileControlType", "OneTouch") == "Basic";
     }
 
     public void PauseActions(string name1)

@@ -82,8 +82,7 @@ public class Reward1 : MonoBehaviour
             PlayButtonSound();
             // The tapped card comes from the EventSystem selection, so this must be wired to a
             // button on the card itself.
-            GameObject obj = EventSystem.current.currentSelectedGameObject;
-            selectedobj = obj;
+            selectedobj = EventSystem.current.currentSelectedGameObject;
             rewardselected = true;
 
             // Random.Range with ints excludes the max, so rand is 0 or 1: a coin flip between an

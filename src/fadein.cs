@@ -34,9 +34,7 @@ public class fadein : MonoBehaviour {
 
     IEnumerator Alpha1()
     {
-        alpha = screenfade.GetComponent<CanvasGroup>().alpha;
-     // Always starts from zero, overwriting the value just read from the CanvasGroup.
-     alpha = 0;
+        alpha = 0;
         while (alpha < 1.0f)
         {
 

@@ -46,7 +46,6 @@ namespace  RGSK
         }
         private void OnTriggerStay(Collider col)
         {
-            GameObject skidss = splashobj;
             if (col.gameObject.transform.root.tag== "Player")
             {
                    currentpos = col.transform.position;
@@ -57,11 +56,11 @@ namespace  RGSK
                 {
                     // The copy is placed 1.5 below the collider and removed after 2 s, so at most
                     // a short trail exists at a time.
-                    skidss = Instantiate(skidss, new Vector3(col.transform.position.x, col.transform.position.y - 1.5f, col.transform.position.z), Quaternion.identity) as GameObject;
+                    GameObject splash = Instantiate(splashobj, new Vector3(col.transform.position.x, col.transform.position.y - 1.5f, col.transform.position.z), Quaternion.identity);
                     // lastpos takes the lowered copy's position, so the next distance check
                     // includes that 1.5 drop.
-                    lastpos = skidss.transform.position;
-                    Destroy(skidss.gameObject, 2);
+                    lastpos = splash.transform.position;
+                    Destroy(splash, 2);
                 }
                 
                 
