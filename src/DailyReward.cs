@@ -27,7 +27,7 @@ public class DailyReward : MonoBehaviour
     /// <summary>
     /// Guards DailyClaim so a second tap cannot pay the reward twice.
     /// </summary>
-    bool testing;
+    bool claiming;
 
 
     public Text coinstext;
@@ -67,7 +67,7 @@ public class DailyReward : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        testing = false;
+        claiming = false;
             UpdateCoins();
         if (PlayerPrefs.GetInt("FF") <= 0)
         {
@@ -231,14 +231,14 @@ public class DailyReward : MonoBehaviour
     /// </summary>
     public void DailyClaim()
     {
-        if (!testing)
+        if (!claiming)
         {
             GameObject currentSelectedButton = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
 
             // Uses the tapped UI object as the punch target, so this must be called from a button
             // click.
             iTween.PunchScale(currentSelectedButton, iTween.Hash("x", 0.1, "y", 0.1f, "time", 0.5f));
-            testing = true;
+            claiming = true;
             PlayerPrefs.SetInt("RewardClaimed", 1);
             IncreaseScore();
             // The 0.5 s delay lets the 0.5 s punch animation finish before the panel closes.

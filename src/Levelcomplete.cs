@@ -209,7 +209,7 @@ public class Levelcomplete : MonoBehaviour {
             currentActivity.Call("startActivity", intentObject);
         }
         if (name1 == "HideUnlockallLevels") {
-            allDiscountPopups.mee.Invoke("HideUnlockallLevels", 0.5f);
+            allDiscountPopups.ins.Invoke("HideUnlockallLevels", 0.5f);
         }
         if (name1 == "BuyUnlockAllLevels") {
 				Purchaser.Instance.BuyProductID(8);

@@ -37,7 +37,7 @@ public class Nitro : MonoBehaviour {
         {
             nitroobj2.SetActive(true);
         }
-        testing1 = false;
+        nitroUsed = false;
         nitopressed = false;
         nitrotime = PlayerPrefs.GetInt("Nitro" + VehicleSelection.vehicleselected);
         BlinkNitro();
@@ -59,21 +59,21 @@ public class Nitro : MonoBehaviour {
 
     }
 
-    bool testing1;
+    bool nitroUsed;
     void Update() {
 
     }
 
     public void Check() {
-        // testing1 blocks repeated presses until the countdown ends and CheckNitro clears it.
-        if (!testing1) {
+        // nitroUsed blocks repeated presses until the countdown ends and CheckNitro clears it.
+        if (!nitroUsed) {
             RGSK.RaceManager.instance.playerCar.GetComponent<OpponentControl1>().NitroUsed();
             nitrodummy.SetActive(true);
             nitrodummy1.SetActive(false);
             effect.SetActive(true);
             nitroobj.SetActive(false);
             nitroobj2.SetActive(false);
-            testing1 = true;
+            nitroUsed = true;
             InvokeRepeating("Timer", 1, 1);
             // Widens the camera FOV to 90 while the boost runs; Check2 sets it back to 60 after 5
             // seconds.

@@ -54,17 +54,17 @@ public class TutorialHandler : MonoBehaviour
         }
 
 	}
-	bool testing;
+	bool tutorialShown;
 
 	/// <summary>
-	/// testing lets this body run only once per instance, so later calls do nothing. steervalue 1
-	/// plays the tilt steps and 2 plays the button steps. Any other value shows nothing.
+	/// tutorialShown lets this body run only once per instance, so later calls do nothing.
+	/// steervalue 1 plays the tilt steps and 2 plays the button steps. Any other value shows nothing.
 	/// </summary>
 	public void ShowTutorial()
     {
-        if (testing == false)
+        if (tutorialShown == false)
         {
-        testing = true;
+        tutorialShown = true;
 		Debug.LogError(isTutorialDone);
 
 		if (isTutorialDone == false)
@@ -127,7 +127,7 @@ public class TutorialHandler : MonoBehaviour
 			}
 			if (i == tutorialobjs2.Length - 2)
 			{
-				Invoke("PlayGirilGo", 1.5f);
+				Invoke("PlayGirlGo", 1.5f);
 			}
 		}
 		yield return new WaitForSeconds(.5f);
@@ -149,14 +149,14 @@ public class TutorialHandler : MonoBehaviour
 			}
 			if (i == tutorialobjs.Length - 2)
 			{
-				Invoke("PlayGirilGo", .1f);
+				Invoke("PlayGirlGo", .1f);
 			}
 		}
 		yield return new WaitForSeconds(.5f);
 		TutorialDone();
 	}
 
-	void PlayGirilGo()
+	void PlayGirlGo()
     {
 		Girl.ins.GoAnim();
     }

@@ -16,13 +16,13 @@ public class allDiscountPopups : MonoBehaviour
     public Text _unlockalllevelsprice,_unlock3Carsprice,_unlock6Carsprice,_unlockAllCarsprice;
 
 
-    public static allDiscountPopups mee = null;
+    public static allDiscountPopups ins = null;
 
     public static int ShowRandomDiscountPopup;
     #region unlock all levels
     private void Awake()
     {
-        mee = this;
+        ins = this;
     }
     void ShowUnlockAllLevels()
 
